@@ -43,15 +43,15 @@ public class OtherScriptTests : Play
 		spawner.enemies = new[] { new GameObject("crow"), new GameObject("duck") };
 		spawner.spwanValues = new Vector3(3, 0, 4);
 		spawner.startWait = 1;
-		spawner.spwanLeastWait = spawner.spwanMostWait = 0.5f;
+		spawner.spwanLeastWait = spawner.spwanMostWait = 0.1f;
 		Engine.Run(0.9f);
 		Assert.Empty(Clones());
-		Engine.Run(1.2f);
+		Engine.Run(2.1f);
 		var clones = Clones();
-		Assert.InRange(clones.Count, 2, 3);
+		Assert.InRange(clones.Count, 10, 22);
+		Assert.Equal(new[] { "crow(Clone)", "duck(Clone)" }, clones.Select(c => c.name).Distinct().OrderBy(n => n));
 		Assert.All(clones, c =>
 		{
-			Assert.Contains(c.name, new[] { "crow(Clone)", "duck(Clone)" });
 			Assert.InRange(c.transform.position.x, 7, 13);
 			Assert.Equal(1f, c.transform.position.y);
 			Assert.InRange(c.transform.position.z, 6, 14);
