@@ -45,7 +45,7 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && Engine.objects.Contains(this);
+        public bool activeInHierarchy => active;
         public void SetActive(bool value) => active = value;
 
         public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
