@@ -134,8 +134,7 @@ public static class Program
 	{
 		Scenes.Setup();
 		SceneManager.LoadScene("MenuAnimations");
-		Engine.Frame();
-		Engine.Frame();
+		Engine.Run(2 / 64f);
 		Show(new Dictionary<GameObject, bool>());
 		string line;
 		while (!Application.quitting && (line = Console.ReadLine()) != null)

@@ -86,7 +86,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine { owner = this, body = routine });
+        public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine { body = routine });
 
         public void Invoke(string methodName, float time) =>
             Engine.invokes.Add(new Engine.Routine { owner = this, method = methodName, wakeAt = Engine.clock + time });
