@@ -23,8 +23,9 @@ public class GunsSelection : MonoBehaviour {
 	public GameObject scroller;
 	// Use this for initialization
 	void Start () {
-		// Resets ownership to one gun every time this screen starts, before the locks are drawn.
-		PlayerPrefs.SetInt ("Unlocked", 1);
+		// Gives the first gun when no ownership is saved yet, before the locks are drawn.
+		if (!PlayerPrefs.HasKey ("Unlocked"))
+			PlayerPrefs.SetInt ("Unlocked", 1);
 		cashText.text = "" + (PlayerPrefs.GetInt("Score"));
 		level = PlayerPrefs.GetInt("Level");
 		checkLocking ();

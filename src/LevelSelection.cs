@@ -68,7 +68,6 @@ public class LevelSelection : MonoBehaviour {
 			if (Ao.progress == 0.9f) {
 				slider.value = 1f;
 				Ao.allowSceneActivation = true;
-				SceneManager.LoadScene("level1");
 			}
 			yield return null;
 		}

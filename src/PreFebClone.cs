@@ -13,8 +13,9 @@ public class PreFebClone : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Each frame queues another Start three seconds later, so spawning repeats for as long as
-		// this object runs.
-		Invoke ("Start", 3.0f);
+		// Queues another Start three seconds later unless one is queued, so spawning repeats every
+		// three seconds for as long as this object runs.
+		if (!IsInvoking ("Start"))
+			Invoke ("Start", 3.0f);
 	}
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LevelSelectionTests : Play
@@ -26,6 +27,9 @@ public class LevelSelectionTests : Play
 	{
 		PlayerPrefs.SetInt("CurrentLevel", 4);
 		Load("LevelSelection");
+		int loads = 0;
+		var build = SceneManager.build;
+		SceneManager.build = scene => { loads++; build(scene); };
 		var selection = Find<LevelSelection>();
 		Press(() => selection.selectEnvr(2));
 		Assert.Equal(2, Pref("Envr"));
@@ -36,5 +40,6 @@ public class LevelSelectionTests : Play
 		Engine.Run(0.2f);
 		Assert.Equal(1f, selection.slider.value);
 		Assert.Equal("level1", Scene);
+		Assert.Equal(1, loads);
 	}
 }

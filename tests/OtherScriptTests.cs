@@ -62,7 +62,7 @@ public class OtherScriptTests : Play
 	}
 
 	[Fact]
-	public void PreFebCloneSpawnsFourDucksThenAgainAfterThreeSeconds()
+	public void PreFebCloneSpawnsFourDucksThenAgainEveryThreeSeconds()
 	{
 		var spawner = Put<PreFebClone>();
 		spawner.transform.position = new Vector3(1, 2, 3);
@@ -73,7 +73,9 @@ public class OtherScriptTests : Play
 		Engine.Run(2.9f);
 		Assert.Equal(4, Clones().Count);
 		Engine.Run(0.2f);
-		Assert.True(Clones().Count >= 8);
+		Assert.Equal(8, Clones().Count);
+		Engine.Run(3);
+		Assert.Equal(12, Clones().Count);
 	}
 
 	[Fact]

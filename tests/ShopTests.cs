@@ -86,12 +86,8 @@ public class ShopTests : Play
 
 	static GameObject[] Slots(string name) => Enumerable.Range(1, 5).Select(i => new GameObject(name + i)).ToArray();
 
-	[Fact]
-	public void SecondShopResetsOwnershipAndSellsByItsOwnAmounts()
+	static GunsSelection SecondShop()
 	{
-		PlayerPrefs.SetInt("Unlocked", 3);
-		PlayerPrefs.SetInt("Level", 3);
-		PlayerPrefs.SetInt("Score", 150);
 		var shop = new GameObject("scroller").AddComponent<GunsSelection>();
 		shop.scroller = shop.gameObject;
 		shop.prices = new[] { 100, 200, 300, 400 };
@@ -103,6 +99,15 @@ public class ShopTests : Play
 		shop.MaxCash = new GameObject("LessCashAmount").AddComponent<Text>();
 		shop.TargetPositions = new[] { new Vector3(0, 0, 0), new Vector3(-10, 0, 0) };
 		Engine.Frame();
+		return shop;
+	}
+
+	[Fact]
+	public void SecondShopSeedsOwnershipKeepsWhatIsBoughtAndSellsByItsOwnAmounts()
+	{
+		PlayerPrefs.SetInt("Level", 3);
+		PlayerPrefs.SetInt("Score", 150);
+		var shop = SecondShop();
 		Assert.Equal(1, Pref("Unlocked"));
 		Assert.Equal(new[] { false, true, true }, shop.locks.Take(3).Select(o => o.activeSelf));
 		Assert.Equal("150", shop.cashText.text);
@@ -116,6 +121,9 @@ public class ShopTests : Play
 		for (int i = 0; i < 3; i++) shop.nextWeponClick();
 		Engine.Run(2);
 		Assert.Equal(-10f, shop.transform.position.x, 2);
+		// Opened again, the shop still shows the gun bought.
+		Assert.False(SecondShop().locks[1].activeSelf);
+		Assert.Equal(2, Pref("Unlocked"));
 	}
 
 	[Fact]

@@ -90,6 +90,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) =>
             Engine.invokes.Add(new Engine.Routine { owner = this, method = methodName, wakeAt = Engine.clock + time });
+
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
     }
 
     /// <summary>
@@ -138,12 +140,14 @@ namespace UnityEngine
                 if (clock >= i.wakeAt && invokes.Remove(i)) Call(i.owner, i.method);
             foreach (var r in routines.ToArray())
                 if (r.frame < frame && clock >= r.wakeAt && routines.Remove(r)) Step(r);
+            // An activated async load and a LoadScene of the same frame each load their scene.
             var loading = SceneManager.loading;
+            var pending = SceneManager.pending;
             if (loading != null && loading.allowSceneActivation && loading.progress == 0.9f)
-                SceneManager.pending = loading.scene;
+                Load(loading.scene);
             else if (loading != null)
                 loading.progress = Math.Min(loading.progress + 0.25f, 0.9f);
-            if (SceneManager.pending != null) Load(SceneManager.pending);
+            if (pending != null) Load(pending);
         }
 
         static void Load(string scene)
