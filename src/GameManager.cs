@@ -58,7 +58,7 @@ public class GameManager : MonoBehaviour
         ConsoliAds.Instance.HideBanner();
         score = 0;
         Scoretext.text = score.ToString();
-        LevelNumberText.text = "" + PlayerPrefs.GetInt("CurrentLevel").ToString();
+        LevelNumberText.text = PlayerPrefs.GetInt("CurrentLevel").ToString();
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
             Bg.volume = 1;
@@ -227,8 +227,7 @@ public class GameManager : MonoBehaviour
             // e.g. 75.4 seconds shows as 01:15.
             int mins = (int)(floatTimer / 60); // Divide the timer by sixty to get the minutes.
             int secs = (int)(floatTimer % 60); // Use the remainder for the seconds.
-            string outputstring = string.Format("{0:00}:{1:00}", mins, secs);
-            countDownText.text = outputstring;
+            countDownText.text = string.Format("{0:00}:{1:00}", mins, secs);
         }
         // duration keeps its last value while the timer is frozen; AddTime raises floatTimer and
         // the next frame recomputes it.

@@ -28,31 +28,26 @@ public class PlayBackScript : MonoBehaviour {
 				// LoadScene completes on a later frame, so the ad call below still runs from this
 				// scene.
 				SceneManager.LoadScene("level1");
-				int lvl = PlayerPrefs.GetInt("CurrentLevel");
 				break;
 
 			case 2:
 				PlayerPrefs.SetInt("CurrentGUN", 1);
 				SceneManager.LoadScene("level1");
-				int lvl1 = PlayerPrefs.GetInt("CurrentLevel");
 				break;
 
 			case 3:
 				PlayerPrefs.SetInt("CurrentGUN", 2);
 				SceneManager.LoadScene("level1");
-				int lvl2 = PlayerPrefs.GetInt("CurrentLevel");
 				break;
 
 			case 4:
 				PlayerPrefs.SetInt("CurrentGUN", 3);
 				SceneManager.LoadScene("level1");
-				int lvl3 = PlayerPrefs.GetInt("CurrentLevel");
 				break;
 
 			case 5:
 				PlayerPrefs.SetInt("CurrentGUN", 4);
 				SceneManager.LoadScene("level1");
-				int lvl4 = PlayerPrefs.GetInt("CurrentLevel");
 				break;
 		}
 			if (PlayerPrefs.GetInt("NoAdss") != 1)
