@@ -33,7 +33,7 @@ public class LevelSelection : MonoBehaviour {
 		public void Paly(int LVL)
 		{
 		PlayerPrefs.SetInt ("CurrentLevel", LVL);
-		penal.gameObject.SetActive(false);
+		penal.SetActive(false);
 		selectEn.SetActive(true);
 		}
 	public void selectEnvr(int envr)
@@ -45,7 +45,7 @@ public class LevelSelection : MonoBehaviour {
 	}
 		public void back()
 		{
-			penal.gameObject.SetActive(true);
+			penal.SetActive(true);
 		selectEn.SetActive(false);
 		}
 
@@ -56,7 +56,7 @@ public class LevelSelection : MonoBehaviour {
 				ConsoliAds.Instance.ShowInterstitial(1);
 			}
 			loadingScreenObj.SetActive (true);
-			selectEn.gameObject.SetActive (false);
+			selectEn.SetActive (false);
 		Ao = SceneManager.LoadSceneAsync("level1");
 		// With activation held back, Unity stops progress at 0.9 until it is allowed, which is why
 		// 0.9 is tested.

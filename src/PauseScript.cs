@@ -53,32 +53,32 @@ public class PauseScript : MonoBehaviour {
 		if (currentGun[0].Zooming)
 		{
 			crossHiar.SetActive(true);
-			slider.gameObject.SetActive(true);
+			slider.SetActive(true);
 		}
 		else if (currentGun[1].Zooming)
 		{
 			crossHiar.SetActive(true);
-			slider.gameObject.SetActive(true);
+			slider.SetActive(true);
 		}
 		else if (currentGun[2].Zooming)
 		{
 			crossHiar.SetActive(true);
-			slider.gameObject.SetActive(true);
+			slider.SetActive(true);
 		}
 		else if (currentGun[3].Zooming)
 		{
 			crossHiar.SetActive(true);
-			slider.gameObject.SetActive(true);
+			slider.SetActive(true);
 		}
 		else if (currentGun[4].Zooming)
 		{
 			crossHiar.SetActive(true);
-			slider.gameObject.SetActive(true);
+			slider.SetActive(true);
 		}
 		else
 		{
 			crossHiar.SetActive(false);
-			slider.gameObject.SetActive(false);
+			slider.SetActive(false);
 		}
         _instance.HaveAnotherTimeSytem = false;
 	}
