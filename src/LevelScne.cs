@@ -32,8 +32,8 @@ public class LevelScne : MonoBehaviour
 
 		sphere.material.mainTexture = txtures[PlayerPrefs.GetInt("Envr")] ;
 		Bg = GameObject.Find ("bgMusic").GetComponent<AudioSource> ();
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on while the menu is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on while the menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Time.timeScale = 1;
 		// "Once" marks the first launch. Only then are progress, coins and sound seeded, with
 		// sound on.

@@ -71,6 +71,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class Application
     {
         /// <summary>Set by Quit, so that the host ends.</summary>
