@@ -22,7 +22,7 @@ public class LevelScne : MonoBehaviour
 	void Start ()
 	{if (PlayerPrefs.GetInt("NoAdss") != 1)
 			{
-				{ConsoliAds.Instance.ShowBanner(0);}
+				ConsoliAds.Instance.ShowBanner(0);
 				if (!show)
 				{
 					show = true;
